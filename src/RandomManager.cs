@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RandomManager 
+{
+	private static System.Random rnd = new System.Random();
+
+	/// <summary>
+	/// The max argument is exclusive.
+	/// </summary>
+	public static int getInt(int min, int max)
+	{
+		return rnd.Next(min, max);
+	}
+}
