@@ -370,14 +370,14 @@ public class GameManager : MonoBehaviour
         int height = grid.GetLength(0);
         int width = grid.GetLength(1);
         // same as in constructor
-        currentScore = 0;
-        // After an undo the score counts only Fulfilled tiles; slots that were already removed are
-        // not counted.
+        currentScore = targetScore;
+        // After an undo the score is the target less the slots still open, so removed slots count
+        // as filled.
         foreach (Tile tile in grid)
         {
-            if (tile.isType(TileType.Fulfilled))
+            if (tile.isType(TileType.Expecting) || tile.isType(TileType.ExpectingRemove))
             {
-                currentScore += 1;
+                currentScore -= 1;
             }
         }
         rows = new Tile[height][];

@@ -5,10 +5,10 @@ public class RandomManager
 	private static System.Random rnd = new System.Random();
 
 	/// <summary>
-	/// The max argument is exclusive.
+	/// The max argument is inclusive.
 	/// </summary>
 	public static int getInt(int min, int max)
 	{
-		return rnd.Next(min, max);
+		return rnd.Next(min, max + 1);
 	}
 }
