@@ -75,6 +75,8 @@ public class HistoryManager
     {
         Tile[,] snapshot = history.Last.Value;
         history.RemoveLast();
+        // A snapshot staged by a move that changed nothing no longer matches the restored grid.
+        stagedSnapshot = null;
         return snapshot;
     }
 
