@@ -124,9 +124,7 @@ namespace UnityEngine
 
 	public enum RenderMode
 	{
-		ScreenSpaceOverlay,
-		ScreenSpaceCamera,
-		WorldSpace
+		ScreenSpaceOverlay
 	}
 
 	public class Canvas : Behaviour

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		private string objectName = string.Empty;
 
-		public virtual string name
+		public string name
 		{
 			get { return objectName; }
 			set { objectName = value; }
@@ -160,12 +160,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return gameObject.transform; }
-		}
-
-		public override string name
-		{
-			get { return gameObject.name; }
-			set { gameObject.name = value; }
 		}
 
 		public T GetComponent<T>()

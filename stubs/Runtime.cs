@@ -86,7 +86,7 @@ namespace UnityEngine
 				behaviour.started = true;
 				send(behaviour, "Start");
 			}
-			foreach (MonoBehaviour behaviour in activeComponents<MonoBehaviour>().Where(b => b.started))
+			foreach (MonoBehaviour behaviour in activeComponents<MonoBehaviour>().Where(b => b.enabled && b.started))
 			{
 				send(behaviour, "Update");
 			}

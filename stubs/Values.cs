@@ -194,11 +194,6 @@ namespace UnityEngine
 		{
 			Console.Error.WriteLine(message);
 		}
-
-		public static void LogWarning(object message)
-		{
-			Console.Error.WriteLine("warning: " + message);
-		}
 	}
 
 	public static class Time
