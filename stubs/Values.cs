@@ -184,7 +184,7 @@ namespace UnityEngine
 		/// </summary>
 		public static int Range(int min, int max)
 		{
-			return min < max ? random.Next(min, max) : min;
+			return random.Next(min, max);
 		}
 	}
 
