@@ -65,7 +65,7 @@ public static class ScreenText
 		BoardUIManager ui = UnityEngine.Object.FindObjectOfType<BoardUIManager>();
 		screen.AppendLine("level: " + text(ui.levelTitle));
 		Vector3 centre = Camera.main.transform.position;
-		int rows = (int)Math.Round(centre.y * 2);
+		int rows = (int)Math.Round(centre.y * 2 - 1);
 		int cols = (int)Math.Round(centre.x * 2 + 1);
 		string[,] cells = new string[rows, cols];
 		foreach (GameObject tile in Runtime.liveObjects())

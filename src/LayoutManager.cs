@@ -132,7 +132,7 @@ public class LayoutManager
 		// Centres the view on the anchors: x runs from 0 to gridWidth - 1, and y from 1 to
 		// gridHeight.
 		float cameraPosX = gridWidth / 2.0f - 0.5f;
-		float cameraPosY = gridHeight / 2.0f;
+		float cameraPosY = gridHeight / 2.0f + 0.5f;
 
 		Camera.main.transform.position = new Vector3(cameraPosX, cameraPosY, -1);
 	}
