@@ -21,7 +21,7 @@ public class LayoutManager
 	/// they animate.
 	/// </summary>
 	public static readonly int toBeKilledTileLayer = 1;
-	public static readonly int toBeKillTileTextLayer = 2;
+	public static readonly int toBeKilledTileTextLayer = 2;
 
 	public static readonly int staticTileLayer = 3;
 	public static readonly int staticTileTextLayer = 4;
@@ -168,6 +168,6 @@ public class LayoutManager
 
 		GameObject subObject = gameObject.transform.GetChild(0).gameObject;
 		SpriteRenderer subObjectSpriteRender = subObject.GetComponent<SpriteRenderer>();
-		subObjectSpriteRender.sortingOrder = toBeKillTileTextLayer;
+		subObjectSpriteRender.sortingOrder = toBeKilledTileTextLayer;
 	}
 }

@@ -124,9 +124,9 @@ public class VisualManager
 
 		GameObject gameObjectFrom = tileGrid[rowFrom, colFrom];
 		Vector3 toPosition = anchorGrid[rowTo, colTo];
-		float duration = 12f;
+		float speed = 12f;
 
-		animationManager.startMoveAnimation(gameObjectFrom, toPosition, duration);
+		animationManager.startMoveAnimation(gameObjectFrom, toPosition, speed);
 
 		tileGrid[rowTo, colTo] = gameObjectFrom;
 		tileGrid[rowFrom, colFrom] = null;
@@ -151,9 +151,9 @@ public class VisualManager
 		updateTileTexture(gameObjectTo, to, layoutManager);
 		LayoutManager.setObjectToToBeKilledLayer(gameObjectFrom);
 
-		float duration = 12f;
+		float speed = 12f;
 
-		animationManager.startMergeAnimation(gameObjectFrom, gameObjectTo, duration);
+		animationManager.startMergeAnimation(gameObjectFrom, gameObjectTo, speed);
 
 		tileGrid[rowFrom, colFrom] = null;
 	}
@@ -175,9 +175,9 @@ public class VisualManager
 		updateTileTexture(gameObjectTo, to, layoutManager);
 		LayoutManager.setObjectToToBeKilledLayer(gameObjectFrom);
 
-		float duration = 12f;
+		float speed = 12f;
 
-		animationManager.startDisappearAnimation(gameObjectFrom, gameObjectTo, duration);
+		animationManager.startDisappearAnimation(gameObjectFrom, gameObjectTo, speed);
 
 		tileGrid[rowFrom, colFrom] = null;
 		tileGrid[rowTo, colTo] = null;
