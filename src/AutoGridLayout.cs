@@ -31,7 +31,7 @@ public class AutoGridLayout : GridLayoutGroup
 				childNum_horizontal = 1f;
 			}
 			// For example, 36 children in 2 columns give 18 rows.
-			childNum_vertical = Mathf.CeilToInt(transform.childCount / (float)childNum_horizontal);
+			childNum_vertical = Mathf.CeilToInt(transform.childCount / childNum_horizontal);
 		}
 		else 
 		{
@@ -40,7 +40,7 @@ public class AutoGridLayout : GridLayoutGroup
 			{
 				childNum_vertical = 1f;
 			}
-			childNum_horizontal = Mathf.CeilToInt(transform.childCount / (float)childNum_vertical);
+			childNum_horizontal = Mathf.CeilToInt(transform.childCount / childNum_vertical);
 		}
 		
 		// Gaps and padding come off before the even split. With height 8856, 18 rows, spacing and
@@ -50,8 +50,6 @@ public class AutoGridLayout : GridLayoutGroup
 		var vWidth = rectTransform.rect.width - ((childNum_horizontal - 1f) * spacing.x) - (padding.right + padding.left);
 		var cWidth = vWidth / childNum_horizontal;
 		
-		var cSize = new Vector2(cWidth, cHeight);
-		
-		cellSize = cSize;
+		cellSize = new Vector2(cWidth, cHeight);
 	}
 }
