@@ -28,11 +28,11 @@ public class BackgroundManager : MonoBehaviour
     public void Add()
     {
         //5çé¨å
-        int a = RandomManager.getInt(0, ObjList.Count - 1);
+        int index = RandomManager.getInt(0, ObjList.Count - 1);
 
-        if (!ObjList[a].activeSelf)
+        if (!ObjList[index].activeSelf)
         {
-            ObjList[a].SetActive(true);
+            ObjList[index].SetActive(true);
         }
     }
     public void LoadBackground()

@@ -30,10 +30,10 @@ public class DictionaryUIManager : MonoBehaviour
 		List<char> chars = DictionaryManager.getCharacters();
 		foreach (char ch in chars)
 		{
-			GameObject gameObject = Object.Instantiate(sampleCell, content.transform);
-			gameObject.SetActive(true);
+			GameObject cell = Object.Instantiate(sampleCell, content.transform);
+			cell.SetActive(true);
 
-			DictionaryCellController controller = gameObject.GetComponent<DictionaryCellController>();
+			DictionaryCellController controller = cell.GetComponent<DictionaryCellController>();
 
 			// Elementary characters are always shown, and others only once the player has
 			// discovered them.

@@ -184,8 +184,8 @@ public class GameManager : MonoBehaviour
             return;
         }
         // The restored snapshot replaces the grid, and rows and cols are rebuilt to match it.
-        Tile[,] grid = HistoryManager.removeAndRetrieveLastSnapshot();
-        restoreGrid(grid);
+        Tile[,] snapshot = HistoryManager.removeAndRetrieveLastSnapshot();
+        restoreGrid(snapshot);
         audioManager.playUndoSoundEffect();
     }
 

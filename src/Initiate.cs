@@ -19,29 +19,29 @@ public static class Initiate
 	{
         if (!areWeFading)
         {
-            GameObject init = new GameObject();
-            init.name = "Fader";
-            Canvas obj = init.AddComponent<Canvas>();
-            obj.renderMode = RenderMode.ScreenSpaceOverlay;
+            GameObject faderObject = new GameObject();
+            faderObject.name = "Fader";
+            Canvas canvas = faderObject.AddComponent<Canvas>();
+            canvas.renderMode = RenderMode.ScreenSpaceOverlay;
             // Overlay canvas on the scene-load mask layer, so the fade is sorted against the
             // scene's own UI.
-            obj.sortingOrder = LayoutManager.sceneLoadMaskLayer;
-            init.AddComponent<Fader>();
-            init.AddComponent<CanvasGroup>();
-            init.AddComponent<GraphicRaycaster>();
-            init.AddComponent<Image>();
-            Fader fad = init.GetComponent<Fader>();
+            canvas.sortingOrder = LayoutManager.sceneLoadMaskLayer;
+            faderObject.AddComponent<Fader>();
+            faderObject.AddComponent<CanvasGroup>();
+            faderObject.AddComponent<GraphicRaycaster>();
+            faderObject.AddComponent<Image>();
+            Fader fader = faderObject.GetComponent<Fader>();
             // The multiplier is passed on as the fade speed.
-            fad.fadeDamp = multiplier;
-            fad.fadeScene = scene;
-            fad.fadeColor = col;
+            fader.fadeDamp = multiplier;
+            fader.fadeScene = scene;
+            fader.fadeColor = col;
 
-            fad.start = true;
+            fader.start = true;
             // Set before the fader starts, so a second Fade during this one creates no second
             // Fader.
             areWeFading = true;
 
-            fad.InitiateFader();
+            fader.InitiateFader();
         }
 	}
 

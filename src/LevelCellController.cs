@@ -10,11 +10,11 @@ public class LevelCellController : MonoBehaviour
 		var texture = ResourceManager.Load<Texture2D>(string.Format("Textures/Levels/lv{0}", levelNo));
 
 		var pivot = new Vector2(0.5f, 0.5f);
-		var cellSize = new Rect(0.0f, 0.0f, texture.width, texture.height);
+		var rect = new Rect(0.0f, 0.0f, texture.width, texture.height);
 		
 		// Pixels per unit equals the texture width, so the sprite is one unit wide at any
 		// resolution.
-		levelThumbnail.GetComponent<UnityEngine.UI.Image>().sprite = UnityEngine.Sprite.Create(texture, cellSize, pivot, texture.width);
+		levelThumbnail.GetComponent<UnityEngine.UI.Image>().sprite = UnityEngine.Sprite.Create(texture, rect, pivot, texture.width);
 	}
 	
 	public void loadLevelTitle()
